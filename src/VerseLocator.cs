@@ -192,18 +192,19 @@ namespace TheBible
 
         /// <summary>
         /// Panels already moved off-screen are pushed to the new width, so a wider control doesn't
-        /// uncover them at the edge. The panel showing at X = 0 is left alone.
+        /// uncover them at the edge. The panel showing at X = 0 is left alone. The slide animations
+        /// hold X after they end, so the new place is set by an animation too.
         /// </summary>
         private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             if(versesTransTransform.X != 0)
-                versesTransTransform.X = -this.ActualWidth;
+                versesTransTransform.BeginAnimation(TranslateTransform.XProperty, new DoubleAnimation(-this.ActualWidth, TimeSpan.Zero));
 
             if(chaptersTransTransform.X != 0)
-                chaptersTransTransform.X = -this.ActualWidth;
+                chaptersTransTransform.BeginAnimation(TranslateTransform.XProperty, new DoubleAnimation(-this.ActualWidth, TimeSpan.Zero));
 
             if(booksTransTransform.X != 0)
-                booksTransTransform.X = -this.ActualWidth;
+                booksTransTransform.BeginAnimation(TranslateTransform.XProperty, new DoubleAnimation(-this.ActualWidth, TimeSpan.Zero));
                 
         }
 
