@@ -132,7 +132,7 @@ namespace TheBible
         }
         #endregion
 
-        #region dp_Chapter
+        #region dp_Chapters
         public List<string> Chapters
         {
             get { return (List<string>)GetValue(ChaptersProperty); }
@@ -161,7 +161,7 @@ namespace TheBible
         }
         #endregion
 
-        #region dp_Verse
+        #region dp_Verses
         public List<string> Verses
         {
             get { return (List<string>)GetValue(VersesProperty); }
