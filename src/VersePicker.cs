@@ -101,9 +101,8 @@ namespace TheBible
                     }
                     break;
                 case "txtVerse":
-                    // This test reduces to Key == Left; Right and Return do nothing in the last
-                    // box.
-                    if (e.Key != Key.Right && e.Key != Key.Return && e.Key == Key.Left)
+                    // Right and Return do nothing in the last box.
+                    if (e.Key == Key.Left)
                     {
                         txtChapter.Focus();
                     }
