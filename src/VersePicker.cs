@@ -224,8 +224,7 @@ namespace TheBible
         /// </summary>
         private void txt_GotFocus(object sender, RoutedEventArgs e)
         {
-            var txt = sender as TextBox;
-            string txtName = txt.Name;
+            string txtName = (sender as TextBox).Name;
             switch (txtName)
             {
                 case "txtBook":
