@@ -102,12 +102,16 @@ namespace ViewModels
             }
         }
 
+        /// <summary>
+        /// A chapter lists its verses; a new one clears Verse, so any verse picked in it opens it.
+        /// </summary>
         public string Chapter
         {
             get { return chapter; }
             set
             {
-                SetProperty(ref chapter, value);
+                if (SetProperty(ref chapter, value))
+                    Verse = "";
                 Verses = Column(2, book, value);
             }
         }

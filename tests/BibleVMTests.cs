@@ -67,6 +67,14 @@ namespace TheBible.Tests
             Assert.Equal(3, vm.ChapterText.Count);
             Assert.StartsWith("1 ", vm.ChapterText[0]);
             Assert.Equal(vm.ChapterText[1], vm.VerseText);
+
+            // The same verse number in the next chapter is a new pick and opens that chapter.
+            vm.Chapter = "2";
+            Assert.Equal("", vm.Verse);
+            vm.Verse = "2";
+
+            Assert.Contains("the work stops", vm.ChapterText[1]);
+            Assert.Equal(vm.ChapterText[1], vm.VerseText);
         }
 
         [Fact]
